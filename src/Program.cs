@@ -49,8 +49,8 @@ namespace CEProxy {
 			string imagePath = args[1];    
             if (File.Exists(imagePath))
             {
-				// No change notification is sent after writing.
 				NativeMethods.SetDeskWallpaper(imagePath);
+				NativeMethods.NotifyChange();
             }
 		}
 	}

@@ -22,12 +22,12 @@ namespace CEProxy.Tests {
 		}
 		
 		[Fact]
-		public void SetDeskwallpaperWritesTheWallValueOnlyForAnExistingImage() {
+		public void SetDeskwallpaperWritesTheWallValueAndBroadcastsOnlyForAnExistingImage() {
 			string image = Path.GetTempFileName();
 			string other = Path.GetTempFileName();
-			Run("setdeskwallpaper", image);
-			Run("setdeskwallpaper", image + ".missing");
-			Run("setdeskwallpaper", other, "extra");
+			Assert.Contains("SendMessage 0xffff 0x1a 242 0", Run("setdeskwallpaper", image));
+			Assert.DoesNotContain("SendMessage", Run("setdeskwallpaper", image + ".missing"));
+			Assert.DoesNotContain("SendMessage", Run("setdeskwallpaper", other, "extra"));
 			// Mono caches a registry key once this process reads it, so it is read once, last.
 			Assert.Equal(image, Registry.GetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Today", "Wall", null));
 		}
