@@ -15,7 +15,7 @@ namespace CEProxy {
 			if(args.Length == 2) {
 				try{
 					// Unknown commands fall through silently. Any exception from either handler is
-					// swallowed below.
+					// caught below and ends the program with exit code 1.
 					switch(args[0]){
 						case "setdeskwallpaper":
 							SetDeskwallpaper(args);
@@ -25,6 +25,7 @@ namespace CEProxy {
 							break;
 					} 
 				} catch(Exception e) {				
+					Environment.ExitCode = 1;
 				}
 			}
 		}
