@@ -31,13 +31,13 @@ namespace CEProxy {
 		}
 		
 		static void ShellEx(string[] args){
-			string imagePath = args[1];            	
+			string filePath = args[1];            	
             // A missing path does nothing rather than throwing.
-            if (File.Exists(imagePath))
+            if (File.Exists(filePath))
             {
                 ProcessStartInfo startInfo;
                 startInfo = new ProcessStartInfo();
-                startInfo.FileName = imagePath;
+                startInfo.FileName = filePath;
                 // Shell execution lets the file-type association choose the application, since the
                 // path is a document, not an executable.
                 startInfo.UseShellExecute = true;
