@@ -35,8 +35,7 @@ namespace CEProxy {
             // A missing path does nothing rather than throwing.
             if (File.Exists(filePath))
             {
-                ProcessStartInfo startInfo;
-                startInfo = new ProcessStartInfo();
+                ProcessStartInfo startInfo = new ProcessStartInfo();
                 startInfo.FileName = filePath;
                 // Shell execution lets the file-type association choose the application, since the
                 // path is a document, not an executable.
